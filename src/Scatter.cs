@@ -6,13 +6,6 @@ namespace NORSALIO
 	/// <summary>
 	/// Scatter chart.
 	/// </summary>
-    internal enum ScatterShape {
-        Circle,         // Circle
-        Square,         // Square
-        Diamond,        // Diamond
-        Triangle,       // Triangle
-    }
-
 	internal class Scatter
 	{
 		private Chart chart;
