@@ -38,42 +38,63 @@ namespace NORSALIO
 			Invalidate();
 		}
 
+		/// <summary>
+		/// Draws the legend when there are two series or more.
+		/// </summary>
 		public bool ShowLegend
 		{
 			get { return m_ChartAttr.showLegend; }
 			set { m_ChartAttr.showLegend = value; Invalidate(); }
 		}
 
+		/// <summary>
+		/// Colour of the borders round bars, shapes, the legend and the pop-up.
+		/// </summary>
 		public Color BorderColor
 		{
 			get { return m_ChartAttr.ChartBorderColor; }
 			set { m_ChartAttr.ChartBorderColor = value; Invalidate(); }
 		}
 
+		/// <summary>
+		/// Draws the borders round bars, segments, shapes and legend items.
+		/// </summary>
 		public bool ShowBorder
 		{
 			get { return m_ChartAttr.ChartShowBorder; }
 			set { m_ChartAttr.ChartShowBorder = value; Invalidate(); }
 		}
 
+		/// <summary>
+		/// Font that sizes the y scale and the scatter marks.
+		/// </summary>
 		public Font YAxisFont
 		{
 			get { return m_ChartAttr.YAxisFont; }
 			set { m_ChartAttr.YAxisFont = value; Invalidate(); }
 		}
 
+		/// <summary>
+		/// Side of the chart the legend is drawn on.
+		/// </summary>
 		public Position LegendPosition
 		{
 			get { return m_Legend.Position; }
 			set { m_Legend.Position = value; Invalidate(); }
 		}
 
+		/// <summary>
+		/// Fills bars and lines; outlines them when false.
+		/// </summary>
 		public bool ChartFilled
 		{
 			get { return m_ChartAttr.ChartFilled; }
 			set { m_ChartAttr.ChartFilled = value; Invalidate(); }
 		}
 
+		/// <summary>
+		/// Joins the points of scatter series.
+		/// </summary>
 		public bool DrawScatterLine
 		{
 			get { return m_ChartAttr.DrawScatterLine; }
@@ -98,42 +119,63 @@ namespace NORSALIO
 			set { m_ChartAttr.SeriesChartYAxisMax = value; Invalidate(); }
 		}
 
+		/// <summary>
+		/// Shows the value under the mouse pointer over the canvas.
+		/// </summary>
 		public bool ShowPopUp
 		{
 			get { return m_ChartAttr.showPopUp; }
 			set { m_ChartAttr.showPopUp = value; Invalidate(); }
 		}
 
+		/// <summary>
+		/// Paints the background with a gradient.
+		/// </summary>
 		public bool ShowGradient
 		{
 			get { return m_ChartAttr.ShowGradient; }
 			set { m_ChartAttr.ShowGradient = value; Invalidate(); }
 		}
 
+		/// <summary>
+		/// Colour the gradient starts from.
+		/// </summary>
 		public Color GradientStartColor
 		{
 			get { return m_ChartAttr.GradientStartColor; }
 			set { m_ChartAttr.GradientStartColor = value; Invalidate(); }
 		}
 
+		/// <summary>
+		/// Colour the gradient ends in.
+		/// </summary>
 		public Color GradientEndColor
 		{
 			get { return m_ChartAttr.GradientEndColor; }
 			set { m_ChartAttr.GradientEndColor = value; Invalidate(); }
 		}
 
+		/// <summary>
+		/// Direction the gradient runs in.
+		/// </summary>
 		public GradientDirection GradientDirection
 		{
 			get { return m_ChartAttr.GradientDirection; }
 			set { m_ChartAttr.GradientDirection = value; Invalidate(); }
 		}
 
+		/// <summary>
+		/// Image drawn under the chart.
+		/// </summary>
 		public Bitmap BackImage
 		{
 			get { return m_ChartAttr.backImage; }
 			set { m_ChartAttr.backImage = value; Invalidate(); }
 		}
 
+		/// <summary>
+		/// Stretches the back image over the chart or centres it at its own size.
+		/// </summary>
 		public ImageStyle ImageStyle
 		{
 			get { return m_ChartAttr.ImageStyle; }
@@ -145,7 +187,6 @@ namespace NORSALIO
 		/// </summary>
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			base.OnPaint(e);
 			if(m_Bmp != null)
 			{
 				m_Graphics.Dispose();
@@ -179,6 +220,7 @@ namespace NORSALIO
 			}
 			m_Legend.Draw();
 			e.Graphics.DrawImage(m_Bmp, 0, 0);
+			base.OnPaint(e);
 		}
 
 		/// <summary>
