@@ -15,7 +15,7 @@ namespace NORSALIO
 
 		private static void DrawVertical(Graphics g,Rectangle rect,Color start,Color end)
 		{
-			int height = rect.Height - rect.Top;//your client area
+			int height = rect.Height;//your client area
 			int count = rect.Height/height;
 			float color_Radio = (float)start.R;
 			float diff_Red = ((float)end.R - (float)start.R)/height;
@@ -25,7 +25,7 @@ namespace NORSALIO
 			float diff_Blue = ((float)end.B - (float)start.B)/height;
 			for(int i =0;i<rect.Height;i+=count)  
 			{
-				g.FillRectangle(new SolidBrush(Color.FromArgb((int)color_Radio,(int)color_Green,(int)color_Blue)),count+rect.Left,i+rect.Top,rect.Width,count);
+				g.FillRectangle(new SolidBrush(Color.FromArgb((int)color_Radio,(int)color_Green,(int)color_Blue)),rect.Left,i+rect.Top,rect.Width,count);
 				if((diff_Red > 0 && color_Radio < end.R) || (diff_Red < 0 && color_Radio > end.R)) 
 					color_Radio+=diff_Red;
 				if((diff_Green > 0 && color_Green < end.G) || (diff_Green < 0 && color_Green > end.G)) 

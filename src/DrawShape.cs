@@ -6,8 +6,8 @@ namespace NORSALIO
     {       
         internal static void Diamond(Graphics g, Rectangle rct, Color itemColor, bool showBorder, Color borderColor)
         {
-            int x = (rct.Right - rct.Left) / 2;
-            int y = (rct.Bottom - rct.Top) / 2;
+            int x = rct.Left + (rct.Right - rct.Left) / 2;
+            int y = rct.Top + (rct.Bottom - rct.Top) / 2;
             DiamondAtPoint(g, new Point(x, y), new Size(rct.Width, rct.Height), itemColor, showBorder, borderColor);
         }
 
@@ -31,8 +31,8 @@ namespace NORSALIO
 
         internal static void Triangle(Graphics g, Rectangle rct, Color itemColor, bool showBorder, Color borderColor)
         {
-            int x = (rct.Right - rct.Left) / 2;
-            int y = (rct.Bottom - rct.Top) / 2;
+            int x = rct.Left + (rct.Right - rct.Left) / 2;
+            int y = rct.Top + (rct.Bottom - rct.Top) / 2;
             TriangleAtPoint(g, new Point(x, y), new Size(rct.Width,rct.Height), itemColor, showBorder,borderColor);
         }
 
@@ -55,8 +55,8 @@ namespace NORSALIO
 
         internal static void Square(Graphics g, Rectangle rct, Color itemColor, bool showBorder, Color borderColor)
         {
-            int x = (rct.Right - rct.Left) / 2;
-            int y = (rct.Bottom - rct.Top) / 2;
+            int x = rct.Left + (rct.Right - rct.Left) / 2;
+            int y = rct.Top + (rct.Bottom - rct.Top) / 2;
             SquareAtPoint(g, new Point(x, y), new Size(rct.Width, rct.Height), itemColor, showBorder,borderColor);
         }
 
@@ -72,8 +72,8 @@ namespace NORSALIO
 
         internal static void Circle(Graphics g, Rectangle rct, Color itemColor,bool showBorder, Color borderColor)
         {
-            int x = (rct.Right - rct.Left) / 2;
-            int y = (rct.Bottom - rct.Top) / 2;
+            int x = rct.Left + (rct.Right - rct.Left) / 2;
+            int y = rct.Top + (rct.Bottom - rct.Top) / 2;
             CircleAtPoint(g, new Point(x, y), new Size(rct.Width, rct.Height), itemColor, showBorder,borderColor);
         }
 

@@ -24,7 +24,7 @@ namespace NORSALIO
 			int x=0 ;
 			int y=0;
 		
-			if(((Series)chart.m_SeriesContainer[0]).Count > 1)
+			if(s.Count > 1)
 				canvasPixelsPerValue = chart.m_ChartArea.m_CanvasRect.Height/chart.m_ChartAttr.seriesValueRange;
 			else 
 				return;

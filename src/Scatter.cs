@@ -20,7 +20,7 @@ namespace NORSALIO
 			double canvasPixelsPerValue=0;
 			int x = 0,y = 0;
 		
-			if(((Series)chart.m_SeriesContainer[0]).Count > 1)
+			if(s.Count > 1)
 				canvasPixelsPerValue = chart.m_ChartArea.m_CanvasRect.Height/chart.m_ChartAttr.seriesValueRange;
 			else 
 				return;

@@ -54,9 +54,11 @@ namespace NORSALIO
 				bool found = false;
 				foreach(Series s in chart.m_SeriesContainer)
 				{
+					if(s.ChartType != ChartType.Pie)
+						continue;
 					if(s.SeriesColor == Color.Empty)
 					{
-						int color = Chart.color[counter].ToArgb();
+						int color = Chart.color[counter++].ToArgb();
 						Color tmpColor = chart.m_Bmp.GetPixel(e.X,e.Y);
 						int pixelColor = tmpColor.ToArgb();
 						if(color.Equals(pixelColor))
@@ -79,7 +81,6 @@ namespace NORSALIO
 						found = false;
 						break;
 					}
-					counter++;
 				}
 			}
 			g.Dispose();
@@ -143,7 +144,7 @@ namespace NORSALIO
 
 		private double ValuePerPixel()
 		{
-			return ((chart.m_ChartAttr.SeriesMaxValue + Math.Abs(chart.m_ChartAttr.SeriesMinValue))/chart.m_ChartArea.m_CanvasRect.Height);
+			return (chart.m_ChartAttr.seriesValueRange/chart.m_ChartArea.m_CanvasRect.Height);
 		}
     }
 }

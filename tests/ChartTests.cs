@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -137,6 +138,9 @@ namespace NORSALIO.Tests
 			Assert.True(thin > 0 && filled > 10 * thin);
 
 			Assert.Equal(0, Count(Draw(With(Values(ChartType.Line, Color.Green, 5))), Color.Green));
+			chart = With(Values(ChartType.Bar, Color.Red, 5), Values(ChartType.Line, Color.Green, 1, 4, 2, 6));
+			chart.ShowLegend = false;
+			Assert.True(Count(Draw(chart), Color.Green) > 0);
 		}
 
 		[Fact]
@@ -175,6 +179,20 @@ namespace NORSALIO.Tests
 				Assert.Single(Areas(Draw(chart), Color.Red));
 			}
 			Assert.Equal(4, marks.Count);
+			Assert.True(Count(Draw(With(Values(ChartType.Scatter, Color.Red, 3, 8, 5), Values(ChartType.Scatter, Color.Green, 4))), Color.Red) > 0);
+		}
+
+		[Fact]
+		public void ShapesAreDrawnInTheirRectangle()
+		{
+			foreach(Action<Graphics, Rectangle, Color, bool, Color> shape in new Action<Graphics, Rectangle, Color, bool, Color>[] { DrawShape.Diamond, DrawShape.Triangle, DrawShape.Square, DrawShape.Circle })
+			{
+				Bitmap b = new Bitmap(100, 100);
+				using(Graphics g = Graphics.FromImage(b))
+					shape(g, new Rectangle(40, 60, 20, 20), Color.Red, false, Color.Black);
+				Assert.True(Is(b, 50, 72, Color.Red));
+				Assert.Equal(0, Count(b, Color.Red, new Rectangle(0, 0, 100, 55)));
+			}
 		}
 
 		[Fact]
@@ -246,6 +264,13 @@ namespace NORSALIO.Tests
 			b = Draw(chart);
 			Assert.True(Near(Color.White, b.GetPixel(b.Width - 2, 1)));
 			Assert.True(Near(Color.Blue, b.GetPixel(b.Width - 2, b.Height - 2)));
+
+			Bitmap part = new Bitmap(10, 80);
+			using(Graphics g = Graphics.FromImage(part))
+				ChartGradient.FillRectangle(g, new Rectangle(0, 40, 10, 40), Color.Red, Color.Blue, (int)GradientDirection.Vertical);
+			Assert.True(Near(Color.Red, part.GetPixel(0, 40)));
+			Assert.True(Near(Color.Blue, part.GetPixel(0, 79)));
+			Assert.Equal(0, part.GetPixel(0, 39).A);
 		}
 
 		[Fact]
@@ -288,11 +313,12 @@ namespace NORSALIO.Tests
 		[Fact]
 		public void PopUpShowsOverTheCanvasAndClearsOutsideIt()
 		{
-			foreach(ChartType type in new[] { ChartType.Bar, ChartType.Pie })
+			foreach(Series[] series in new[] { new[] { Values(ChartType.Bar, Color.Red, 30) }, new[] { Values(ChartType.Pie, Color.Red, 30) }, new[] { Values(ChartType.Pie, Color.Red, 50), Values(ChartType.Pie, Color.Empty, 50) } })
 			{
 				PointedChart chart = new PointedChart();
 				chart.Dock = DockStyle.Fill;
-				chart.AddSeries(Values(type, Color.Red, 30));
+				foreach(Series s in series)
+					chart.AddSeries(s);
 				using(Form form = new Form())
 				{
 					form.StartPosition = FormStartPosition.Manual;
@@ -301,14 +327,22 @@ namespace NORSALIO.Tests
 					form.Show();
 					chart.Refresh();
 					Bitmap before = chart.MoveTo(150, 195);
-					Assert.True(Changed(before, chart.MoveTo(150, 120)) > 0, type.ToString());
+					Assert.True(Changed(before, chart.MoveTo(150, 60)) > 0, series.Length + " " + series[0].ChartType);
 					Assert.Equal(0, Changed(before, chart.MoveTo(150, 195)));
 
 					chart.ShowPopUp = false;
 					chart.Refresh();
-					Assert.Equal(0, Changed(before, chart.MoveTo(150, 120)));
+					Assert.Equal(0, Changed(before, chart.MoveTo(150, 60)));
 				}
 			}
+
+			Chart scaled = With(Values(ChartType.Bar, Color.Red, 30));
+			scaled.YAxisMin = 10;
+			scaled.YAxisMax = 50;
+			Draw(scaled);
+			MethodInfo valueUnder = typeof(YValuePopUp).GetMethod("YValueUnderPoint", BindingFlags.NonPublic | BindingFlags.Instance);
+			MouseEventArgs top = new MouseEventArgs(MouseButtons.None, 0, 150, scaled.m_ChartArea.m_CanvasRect.Top, 0);
+			Assert.InRange((double)valueUnder.Invoke(scaled.m_ChartArea.m_yValuePopUp, new object[] { top }), 49.0, 51.0);
 		}
 	}
 }
