@@ -236,7 +236,7 @@ namespace NORSALIO
 		private void DrawBackground()
 		{
 			if(m_ChartAttr.ShowGradient)
-				ChartGradient.FillRectangle(m_Graphics, ClientRectangle, m_ChartAttr.GradientStartColor, m_ChartAttr.GradientEndColor, (int)m_ChartAttr.GradientDirection);
+				ChartGradient.FillRectangle(m_Graphics, ClientRectangle, m_ChartAttr.GradientStartColor, m_ChartAttr.GradientEndColor, m_ChartAttr.GradientDirection);
 			Bitmap image = m_ChartAttr.backImage;
 			if(image == null)
 				return;

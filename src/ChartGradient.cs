@@ -5,9 +5,9 @@ namespace NORSALIO
 	internal class ChartGradient
 	{
 
-		internal static void FillRectangle(Graphics g,Rectangle rect,Color start,Color end,int direction)
+		internal static void FillRectangle(Graphics g,Rectangle rect,Color start,Color end,GradientDirection direction)
 		{
-            if(direction == 0)
+            if(direction == GradientDirection.Vertical)
 			    DrawVertical(g,rect,start,end);
             else
                 DrawHorizontal(g,rect,start,end);
@@ -17,17 +17,17 @@ namespace NORSALIO
 		{
 			int height = rect.Height;//your client area
 			int count = rect.Height/height;
-			float color_Radio = (float)start.R;
-			float diff_Red = ((float)end.R - (float)start.R)/height;
-			float color_Green = (float)start.G;
-			float diff_Green = ((float)end.G - (float)start.G)/height;
-			float color_Blue = (float)start.B;
-			float diff_Blue = ((float)end.B - (float)start.B)/height;
+			float color_Red = start.R;
+			float diff_Red = ((float)end.R - start.R)/height;
+			float color_Green = start.G;
+			float diff_Green = ((float)end.G - start.G)/height;
+			float color_Blue = start.B;
+			float diff_Blue = ((float)end.B - start.B)/height;
 			for(int i =0;i<rect.Height;i+=count)  
 			{
-				g.FillRectangle(new SolidBrush(Color.FromArgb((int)color_Radio,(int)color_Green,(int)color_Blue)),rect.Left,i+rect.Top,rect.Width,count);
-				if((diff_Red > 0 && color_Radio < end.R) || (diff_Red < 0 && color_Radio > end.R)) 
-					color_Radio+=diff_Red;
+				g.FillRectangle(new SolidBrush(Color.FromArgb((int)color_Red,(int)color_Green,(int)color_Blue)),rect.Left,i+rect.Top,rect.Width,count);
+				if((diff_Red > 0 && color_Red < end.R) || (diff_Red < 0 && color_Red > end.R)) 
+					color_Red+=diff_Red;
 				if((diff_Green > 0 && color_Green < end.G) || (diff_Green < 0 && color_Green > end.G)) 
 					color_Green+=diff_Green;
 				if((diff_Blue > 0 && color_Blue < end.B) || (diff_Blue < 0 && color_Blue > end.B)) 
@@ -37,19 +37,19 @@ namespace NORSALIO
 
 		private static void DrawHorizontal(Graphics g,Rectangle rect,Color start,Color end)
 		{
-			int height = rect.Width;//your client area
-			int count = rect.Width/height;
-			float color_Radio = (float)start.R;
-			float diff_Red = ((float)end.R - (float)start.R)/height;
-			float color_Green = (float)start.G;
-			float diff_Green = ((float)end.G - (float)start.G)/height;
-			float color_Blue = (float)start.B;
-			float diff_Blue = ((float)end.B - (float)start.B)/height;
+			int width = rect.Width;//your client area
+			int count = rect.Width/width;
+			float color_Red = start.R;
+			float diff_Red = ((float)end.R - start.R)/width;
+			float color_Green = start.G;
+			float diff_Green = ((float)end.G - start.G)/width;
+			float color_Blue = start.B;
+			float diff_Blue = ((float)end.B - start.B)/width;
 			for(int i =0;i<rect.Width;i+=count)  
 			{
-				g.FillRectangle(new SolidBrush(Color.FromArgb((int)color_Radio,(int)color_Green,(int)color_Blue)),i+rect.Left,rect.Top,count,rect.Height);
-				if((diff_Red > 0 && color_Radio < end.R) || (diff_Red < 0 && color_Radio > end.R)) 
-					color_Radio+=diff_Red;
+				g.FillRectangle(new SolidBrush(Color.FromArgb((int)color_Red,(int)color_Green,(int)color_Blue)),i+rect.Left,rect.Top,count,rect.Height);
+				if((diff_Red > 0 && color_Red < end.R) || (diff_Red < 0 && color_Red > end.R)) 
+					color_Red+=diff_Red;
 				if((diff_Green > 0 && color_Green < end.G) || (diff_Green < 0 && color_Green > end.G)) 
 					color_Green+=diff_Green;
 				if((diff_Blue > 0 && color_Blue < end.B) || (diff_Blue < 0 && color_Blue > end.B)) 

@@ -267,7 +267,7 @@ namespace NORSALIO.Tests
 
 			Bitmap part = new Bitmap(10, 80);
 			using(Graphics g = Graphics.FromImage(part))
-				ChartGradient.FillRectangle(g, new Rectangle(0, 40, 10, 40), Color.Red, Color.Blue, (int)GradientDirection.Vertical);
+				ChartGradient.FillRectangle(g, new Rectangle(0, 40, 10, 40), Color.Red, Color.Blue, GradientDirection.Vertical);
 			Assert.True(Near(Color.Red, part.GetPixel(0, 40)));
 			Assert.True(Near(Color.Blue, part.GetPixel(0, 79)));
 			Assert.Equal(0, part.GetPixel(0, 39).A);
