@@ -19,15 +19,15 @@ namespace NORSALIO
 
 		private Font font = new Font("Arial",7,FontStyle.Regular);
 
-		private double iPopUpHeight = 12;
+		private double popUpHeight = 12;
 
 		internal YValuePopUp(Chart parent)
 		{
 			chart = parent;
 			font = chart.m_ChartAttr.YValuePopUpFont;
 			Graphics g =  chart.CreateGraphics();
-			m_FontHeight = (double)(chart.m_ChartAttr.FontHeight(g,font));
-			iPopUpHeight = chart.m_ChartAttr.FontHeight(g,font) + m_FontHeight*0.2;
+			m_FontHeight = chart.m_ChartAttr.FontHeight(g,font);
+			popUpHeight = chart.m_ChartAttr.FontHeight(g,font) + m_FontHeight*0.2;
 		}
 
 		internal void Draw(MouseEventArgs e, bool Display)
@@ -35,10 +35,10 @@ namespace NORSALIO
 			if(((Series)chart.m_SeriesContainer[0]).ChartType != ChartType.Pie)
 				DrawYAxisValue(e, Display);
 			else 
-				DrawPieSegementValue(e, Display);
+				DrawPieSegmentValue(e, Display);
 		}
 
-		private void DrawPieSegementValue(MouseEventArgs e, bool Display)
+		private void DrawPieSegmentValue(MouseEventArgs e, bool Display)
 		{
 			Graphics g =  chart.CreateGraphics();
 			double val = 0;
@@ -59,8 +59,7 @@ namespace NORSALIO
 					if(s.SeriesColor == Color.Empty)
 					{
 						int color = Chart.color[counter++].ToArgb();
-						Color tmpColor = chart.m_Bmp.GetPixel(e.X,e.Y);
-						int pixelColor = tmpColor.ToArgb();
+						int pixelColor = chart.m_Bmp.GetPixel(e.X,e.Y).ToArgb();
 						if(color.Equals(pixelColor))
 							found = true;
 					}
@@ -125,9 +124,9 @@ namespace NORSALIO
 		private void DrawPopUpArea(Graphics g,MouseEventArgs e,double val)
 		{
 			popUpArea.X = e.X-(int)g.MeasureString(val.ToString(),font).Width;
-			popUpArea.Y = (int)(e.Y-iPopUpHeight);
+			popUpArea.Y = (int)(e.Y-popUpHeight);
 			popUpArea.Width = (int)g.MeasureString(val.ToString(),font).Width+6;
-			popUpArea.Height = (int)iPopUpHeight;
+			popUpArea.Height = (int)popUpHeight;
 			prevPopUpArea = popUpArea;
 			g.FillRectangle(new SolidBrush(Color.White),popUpArea);
 		}
