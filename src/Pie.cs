@@ -15,8 +15,8 @@ namespace NORSALIO
 
         internal void DrawSeries(SeriesContainer sc)
         {
-            int centerX = chart.m_ChartArea.m_CanvasRect.X + (int)(chart.m_ChartArea.m_CanvasRect.Width / 2);
-            int centerY = chart.m_ChartArea.m_CanvasRect.Y + (int)(chart.m_ChartArea.m_CanvasRect.Height / 2);
+            int centerX = chart.m_ChartArea.m_CanvasRect.X + chart.m_ChartArea.m_CanvasRect.Width / 2;
+            int centerY = chart.m_ChartArea.m_CanvasRect.Y + chart.m_ChartArea.m_CanvasRect.Height / 2;
 
             int height = chart.m_ChartArea.m_CanvasRect.Height;
             int width = chart.m_ChartArea.m_CanvasRect.Width;
@@ -36,7 +36,6 @@ namespace NORSALIO
                     total += ((PointObject)s[0]).val;
             }
 
-            int i = 0;
             int j = 0;
             Color colorToUseForSegment;
             foreach (Series s in chart.m_SeriesContainer)
@@ -48,17 +47,16 @@ namespace NORSALIO
                     endAngle = startAngle + percentageOfTotal * (360.0 / 100); //3.6
                     this.DrawSegment(colorToUseForSegment, centerX, centerY, width, height, startAngle, endAngle, chart.m_ChartAttr.ChartPieSegmentResolution, chart.m_ChartAttr.ChartShowBorder);
                     startAngle = endAngle;
-                    ++i;
                 }
             }
         }
 
-        private void DrawSegment(Color color, int x, int y, int width, int height, double startAngle, double sweepAngle, int intPieResolution, bool border)
+        private void DrawSegment(Color color, int x, int y, int width, int height, double startAngle, double endAngle, int intPieResolution, bool border)
         {
             double[] multipointsx = new double[intPieResolution];
             double[] multipointsy = new double[intPieResolution];
 
-            double angleIncrement = (double)(sweepAngle - startAngle) / (intPieResolution - 2);
+            double angleIncrement = (endAngle - startAngle) / (intPieResolution - 2);
             double currentAngle = startAngle;
 
             for (int i = 0; i <= (intPieResolution - 2); ++i)
@@ -71,8 +69,8 @@ namespace NORSALIO
             }
 
             //Increment the resolution by one to make up for the last data point being the actual end angle not the end angle minus one increment
-            multipointsx[(intPieResolution) - 1] = x + (Math.Cos(sweepAngle * (Math.PI / 180.0))) * (width / 2);
-            multipointsy[(intPieResolution) - 1] = y + (Math.Sin(sweepAngle * (Math.PI / 180.0))) * (height / 2);
+            multipointsx[(intPieResolution) - 1] = x + (Math.Cos(endAngle * (Math.PI / 180.0))) * (width / 2);
+            multipointsy[(intPieResolution) - 1] = y + (Math.Sin(endAngle * (Math.PI / 180.0))) * (height / 2);
 
             //Create the actual pie segment points for drawing
             System.Drawing.Point[] points = new System.Drawing.Point[intPieResolution];
