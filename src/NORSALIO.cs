@@ -97,10 +97,10 @@ namespace NORSALIO
     class PointObject
     {
         internal PointObject() { }
-        internal PointObject(double x, string y)
+        internal PointObject(double val, string label)
         {
-            this.val = x;
-            this.label = y;
+            this.val = val;
+            this.label = label;
         }
 
         public string label;
