@@ -85,22 +85,22 @@ namespace NORSALIO
 
 			//Dont really want to change member variables so use local versions and backup.
 
-			int m_NumberOfYAxisSectionsTemp; 
+			int numberOfYAxisSections; 
 			if(m_Chart.m_ChartAttr.AutoScale() == true)
-				m_NumberOfYAxisSectionsTemp = (int)m_Chart.m_ChartArea.m_NumberOfYAxisSections;
+				numberOfYAxisSections = (int)m_Chart.m_ChartArea.m_NumberOfYAxisSections;
 			else
 			{
-				m_NumberOfYAxisSectionsTemp = (int)Math.Floor(m_Chart.m_ChartAttr.seriesValueRange/m_Chart.m_ChartArea.m_NumberOfYAxisSections);
-				if(m_NumberOfYAxisSectionsTemp < 1)
-					m_NumberOfYAxisSectionsTemp = 1;
+				numberOfYAxisSections = (int)Math.Floor(m_Chart.m_ChartAttr.seriesValueRange/m_Chart.m_ChartArea.m_NumberOfYAxisSections);
+				if(numberOfYAxisSections < 1)
+					numberOfYAxisSections = 1;
 			}
-			yScaleUnit =  m_Chart.m_ChartAttr.seriesValueRange/m_NumberOfYAxisSectionsTemp;
+			yScaleUnit =  m_Chart.m_ChartAttr.seriesValueRange/numberOfYAxisSections;
 
-			for(int j = 0; j <= m_NumberOfYAxisSectionsTemp; j++)
+			for(int j = 0; j <= numberOfYAxisSections; j++)
 			{
-				yPixelLocation = (int)(m_Chart.m_ChartArea.m_CanvasRect.Bottom -((m_Chart.m_ChartArea.m_CanvasRect.Height-i)/m_NumberOfYAxisSectionsTemp)*j);
+				yPixelLocation = (int)(m_Chart.m_ChartArea.m_CanvasRect.Bottom -((m_Chart.m_ChartArea.m_CanvasRect.Height-i)/numberOfYAxisSections)*j);
 				if(m_ShowScaleLines == true)
-					m_Chart.m_Graphics.DrawLine(new Pen(m_yScaleLineColor),m_CanvasRect.Left,yPixelLocation,m_CanvasRect.Right-1,yPixelLocation );;
+					m_Chart.m_Graphics.DrawLine(new Pen(m_yScaleLineColor),m_CanvasRect.Left,yPixelLocation,m_CanvasRect.Right-1,yPixelLocation );
 				if(m_Chart.m_ChartAttr.ShowYScale == true)
 				{
 					if(m_Chart.ShowLegend && m_Chart.m_Legend.Position==Position.Left)
@@ -108,16 +108,16 @@ namespace NORSALIO
                         int margin = (m_Chart.m_Legend.Margin == 0) ? m_Chart.m_Legend.MarginDefault : m_Chart.m_Legend.Margin;
                         margin += (m_Chart.m_ChartAttr.FontHeight(m_Chart.m_Graphics,m_Chart.m_ChartAttr.YAxisFont)/2);
 						if(m_Chart.m_ChartAttr.AutoScale() == true)
-							m_Chart.m_Graphics.DrawString(String.Format("{0}",NextAutoYScaleValue(j,m_NumberOfYAxisSectionsTemp,yScaleUnit)),m_Chart.m_ChartAttr.XAxisFont,new SolidBrush(Color.Black),margin,yPixelLocation - SpaceForYAxisStrings/2);
+							m_Chart.m_Graphics.DrawString(String.Format("{0}",NextAutoYScaleValue(j,numberOfYAxisSections,yScaleUnit)),m_Chart.m_ChartAttr.XAxisFont,new SolidBrush(Color.Black),margin,yPixelLocation - SpaceForYAxisStrings/2);
 						else
-							m_Chart.m_Graphics.DrawString(NextYScaleValue(j,m_NumberOfYAxisSectionsTemp,yScaleUnit),m_Chart.m_ChartAttr.XAxisFont,new SolidBrush(Color.Black),margin,yPixelLocation - SpaceForYAxisStrings/2);
+							m_Chart.m_Graphics.DrawString(NextYScaleValue(j,numberOfYAxisSections,yScaleUnit),m_Chart.m_ChartAttr.XAxisFont,new SolidBrush(Color.Black),margin,yPixelLocation - SpaceForYAxisStrings/2);
 					}
 					else
 					{
 						if(m_Chart.m_ChartAttr.AutoScale() == true)
-							m_Chart.m_Graphics.DrawString(String.Format("{0}",NextAutoYScaleValue(j,m_NumberOfYAxisSectionsTemp,yScaleUnit)),m_Chart.m_ChartAttr.XAxisFont,new SolidBrush(Color.Black),0,yPixelLocation - SpaceForYAxisStrings/2);
+							m_Chart.m_Graphics.DrawString(String.Format("{0}",NextAutoYScaleValue(j,numberOfYAxisSections,yScaleUnit)),m_Chart.m_ChartAttr.XAxisFont,new SolidBrush(Color.Black),0,yPixelLocation - SpaceForYAxisStrings/2);
 						else
-							m_Chart.m_Graphics.DrawString(NextYScaleValue(j,m_NumberOfYAxisSectionsTemp,yScaleUnit),m_Chart.m_ChartAttr.XAxisFont,new SolidBrush(Color.Black),0,yPixelLocation - SpaceForYAxisStrings/2);
+							m_Chart.m_Graphics.DrawString(NextYScaleValue(j,numberOfYAxisSections,yScaleUnit),m_Chart.m_ChartAttr.XAxisFont,new SolidBrush(Color.Black),0,yPixelLocation - SpaceForYAxisStrings/2);
 					}
 				}
 			}
