@@ -2,7 +2,6 @@ using System;
 
 namespace NORSALIO
 {
-    using System;	
 	using System.Drawing;
 	
 	///	<summary>
@@ -86,7 +85,7 @@ namespace NORSALIO
             }
             else
             {
-                int top = chart.m_ChartArea.m_CanvasRect.Bottom + fontHeight * 1 / 2;
+                int top = chart.m_ChartArea.m_CanvasRect.Bottom + fontHeight / 2;
                 double v = (double)chart.m_SeriesContainer.Count / 3;
                 if (chart.m_ChartAttr.ShowXScale)
                 {
@@ -135,7 +134,7 @@ namespace NORSALIO
                     x = (int)(chart.m_ChartArea.m_CanvasRect.Width / 3 * (j - (double)(j / 3) * 3)) + chart.m_ChartArea.m_CanvasRect.X + 2;
 
                     y = chart.m_ChartArea.m_CanvasRect.Bottom + (int)(System.Math.Floor((double)j / 3) * fontHeight) +
-                        (fontHeight * 1 / 2) + 1;
+                        (fontHeight / 2) + 1;
                     if (chart.m_ChartAttr.ShowXScale)
                     {
                         y += fontHeight;
