@@ -62,7 +62,7 @@ namespace NORSALIO
 				}
 				if(chart.m_ChartAttr.ShowXScale)
 				{
-					//Work out where the midle of the bar is, 2 cases for legends with one series and more than one series
+					//Work out where the middle of the bar is, 2 cases for legends with one series and more than one series
 					if(chart.m_ChartAttr.NumberOfBarSeries == 1)
 					{
 						xPixelLocation =  bar.X+(barWidth-chart.m_Graphics.MeasureString(p.label,chart.m_ChartAttr.XAxisFont).Width)/2;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace NORSALIO
 {
 	/// <summary>
-	/// Bassically see comments on this class!
+	/// Basically see comments on this class!
 	/// </summary>
 	internal class ChartArea
 	{
@@ -78,7 +78,7 @@ namespace NORSALIO
 			double i = 0;
 			double yScaleUnit;//The value that the scale will increment by.
 			int yPixelLocation=0;//the y pixel location
-			int SpaceForYAxisStrings = m_Chart.m_ChartAttr.FontHeight(m_Chart.m_Graphics,m_Chart.m_ChartAttr.YAxisFont);//The height of the y axis scale valuse
+			int SpaceForYAxisStrings = m_Chart.m_ChartAttr.FontHeight(m_Chart.m_Graphics,m_Chart.m_ChartAttr.YAxisFont);//The height of the y axis scale values
 
 			//This checks for a legend being present and if its on the bottom for centering
 			m_yCenterPixelLocation = GetYCenterPixelLocation();//the 0 point

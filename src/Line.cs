@@ -73,7 +73,7 @@ namespace NORSALIO
 						x = chart.m_ChartArea.m_CanvasRect.Left + (counter*(chart.m_ChartArea.m_CanvasRect.Width-1))/(s.Count-1);
 						y = (int)(chart.m_ChartArea.m_yCenterPixelLocation - (p.val*canvasPixelsPerValue)+1);
 						y = CheckChartBoundaries(y, chart.m_ChartArea.m_CanvasRect);
-						//If users série colour has been set use its colour otherwise use chart colour
+						//If the user's series colour has been set use its colour otherwise use chart colour
 						if(s.SeriesColor == Color.Empty)
 							chart.m_Graphics.DrawLine(new Pen(Chart.color[seriesIndex],s.LineWidth),previousXCoord,previousYCoord,x, y);
 						else

@@ -59,7 +59,7 @@ namespace NORSALIO
         public Series() : base() { }
 
         /// <summary>
-        /// For Scatterplots, Line Charts etc that authomatically assign colours.
+        /// For Scatterplots, Line Charts etc that automatically assign colours.
         /// </summary>
         public Color SeriesColor = new Color();
 

@@ -48,7 +48,7 @@ namespace NORSALIO
 
 			if(Display == true)
 			{
-				//Draw the new pop up text and clear the area where the new pup up is going to go.
+				//Draw the new pop up text and clear the area where the new pop up is going to go.
 				
 				int counter = 0;
 				bool found = false;
@@ -95,7 +95,7 @@ namespace NORSALIO
 
 			if(Display == true)
 			{
-				//Draw the new pop up text and clear the area where the new pup up is going to go.
+				//Draw the new pop up text and clear the area where the new pop up is going to go.
 				val = YValueUnderPoint(e);
 				DrawPopUpArea(g,e,val);
 				g.DrawString(val.ToString(), font, new SolidBrush(Color.Black), popUpArea.X+3,(float)(popUpArea.Y+m_FontHeight*(0.1)));
