@@ -23,13 +23,13 @@ namespace NORSALIO
 		private Chart m_Chart;//The parent
 
 		//Charts
-		private Bar m_Bar;//ok, true
+		private Bar m_Bar;
 
 		private Line m_Line;
 	
-		private Pie m_Pie;//ok, true
+		private Pie m_Pie;
 
-		private Scatter m_Scatter;//ok
+		private Scatter m_Scatter;
 
 		internal ChartArea(Chart parent)
 		{

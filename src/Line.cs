@@ -7,7 +7,7 @@ using System.Drawing.Drawing2D;
 namespace NORSALIO
 {
 	/// <summary>
-	/// Return appropriate Line Type
+	/// Line chart.
 	/// </summary>
 	internal class Line
 	{
